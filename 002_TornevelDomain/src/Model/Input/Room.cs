@@ -22,8 +22,8 @@ namespace Tornevel.Domain.Model.Input
 
             // Генерируем уникальный идентификатор
             this.Identifier = Guid.NewGuid();
-            this.FacilityConditions.PipeWasteMassKilosByRoom.Add(this.Identifier, 0);
-            this.FacilityConditions.UserDefinedCoefficientByRoom.Add(this.Identifier, null);
+            FacilityConditions.PipeWasteMassKilosByRoom.Add(this.Identifier, 0);
+            FacilityConditions.UserDefinedCoefficientByRoom.Add(this.Identifier, null);
         }
 
         [DataMember]

@@ -8,6 +8,7 @@ namespace Tornevel.MassCalculator.Controllers
     using System.Reflection;
     using System.Windows;
     using CuttingEdge.Conditions;
+    using Condition = CuttingEdge.Conditions.Condition;
     using Domain.Model;
     using Domain.Model.Input;
     using Domain.Model.Output;

@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight.Messaging;
 
 using Tornevel.Domain.Infrastructure;
 using Tornevel.Domain.Model.Input;
-using Tornevel.MassCalculator.Controllers.Visitors;
 using Tornevel.MassCalculator.Messages;
 using Tornevel.MassCalculator.ViewModel;
 using Tornevel.MassCalculator.ViewModel.Visitors;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using CuttingEdge.Conditions;
+using Condition = CuttingEdge.Conditions.Condition;
 using Tornevel.MassCalculator.Windows;
 
 namespace Tornevel.MassCalculator.Controllers

@@ -14,7 +14,6 @@ using Tornevel.MassCalculator.ViewModel;
 using Tornevel.UI.Splash;
 using GalaSoft.MvvmLight;
 using Microsoft.Windows.Controls;
-using Microsoft.Windows.Controls.Primitives;
 using Common;
 
 namespace Tornevel.MassCalculator.Windows
@@ -387,7 +386,7 @@ namespace Tornevel.MassCalculator.Windows
                     applicationViewModel.TreeCollection[0].Installations.Remove((InstallationViewModel)draggedItem);
                     applicationViewModel.TreeCollection[0].Installations.Insert(newInst, (InstallationViewModel)draggedItem);
                     // The controller is told the new index so the model order matches the view.
-                    facilityController.ReplaceInstallationPosition((InstallationViewModel)draggedItem, newInst);
+                    facilityController.ReplaceInstallationPosition(draggedItem, newInst);
                     var t = GetTreeViewItem(treeView, draggedItem);
                     t.IsExpanded = true;
 

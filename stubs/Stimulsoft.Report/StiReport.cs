@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
@@ -112,7 +113,7 @@ namespace Stimulsoft.Report
                 return;
             }
 
-            foreach (var property in type.GetProperties().Where(p => p.GetIndexParameters().Length == 0))
+            foreach (var property in type.GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0))
             {
                 Write(text, property.Name, property.GetValue(value, null), depth + 1, seen);
             }

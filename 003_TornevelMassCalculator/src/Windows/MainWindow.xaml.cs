@@ -199,8 +199,8 @@ namespace Tornevel.MassCalculator.Windows
 
         private void OnTreeViewPreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            // Recorded relative to the tree, while the move handler reads the position relative to
-            // the window, so both must stay comparable for the drag threshold.
+            // Recorded relative to the tree, as the move handler reads it, so the two are
+            // comparable for the drag threshold.
             startDragPosition = e.GetPosition(treeView);
         }
 
@@ -210,7 +210,7 @@ namespace Tornevel.MassCalculator.Windows
             {
                 return;
             }
-            Point mousePosition = e.GetPosition(null);
+            Point mousePosition = e.GetPosition(treeView);
             Vector diff = mousePosition - startDragPosition;
 
             // A drag starts only after the mouse passes the system drag distance, so ordinary

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Xml;
+using System.Xml.Linq;
 using Tornevel.Domain.Registration;
 using Xunit;
 
@@ -38,6 +41,31 @@ namespace Tornevel.Tests
             Assert.Equal(RegistrationInfoStatus.NotRegistered, RegistrationInfo.Instance.Status);
             Assert.Equal(UserInformation.GetPcNumber(), RegistrationInfo.Instance.PcNumber);
             Assert.Contains("Номер ПК: " + UserInformation.GetPcNumber(), new UserInformation().GetUserInformationFileData());
+        }
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("<Facility/>")]
+        public void UnreadableRecordIsBroken(string content)
+        {
+            Directory.CreateDirectory(RegistrationInfo.Folder);
+            File.WriteAllText(Path.Combine(RegistrationInfo.Folder, "registration.xml"), content);
+
+            Assert.Equal(RegistrationInfoStatus.SignVerifyError, RegistrationInfo.Instance.Status);
+        }
+
+        [Fact]
+        public void FirstStartAfterNowEndsTheTrial()
+        {
+            Assert.False(RegistrationClass.IsTrialDaysOver);
+            string path = Path.Combine(RegistrationInfo.Folder, "registration.xml");
+            XDocument record = XDocument.Load(path);
+            record.Descendants().Single(e => e.Name.LocalName == "FirstStartUtc").Value =
+                XmlConvert.ToString(DateTime.UtcNow.AddDays(5), XmlDateTimeSerializationMode.Utc);
+            record.Save(path);
+
+            Assert.Equal(0, RegistrationClass.TrialDaysLeft);
+            Assert.True(RegistrationClass.IsTrialDaysOver);
         }
 
         [Fact]

@@ -34,8 +34,11 @@ namespace Tornevel.Domain.Registration
         {
             get
             {
-                int daysPassed = (int)(DateTime.UtcNow - CurrentOrCreated().FirstStartUtc).TotalDays;
-                return Math.Max(0, TrialDays - daysPassed);
+                // Первый запуск позже текущего времени (запись изменена или часы переведены назад) -
+                // пробный период окончен.
+                DateTime firstStart = CurrentOrCreated().FirstStartUtc;
+                TimeSpan passed = DateTime.UtcNow - firstStart;
+                return passed < TimeSpan.Zero ? 0 : Math.Max(0, TrialDays - (int)passed.TotalDays);
             }
         }
 

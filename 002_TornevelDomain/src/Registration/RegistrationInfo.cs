@@ -3,6 +3,7 @@ namespace Tornevel.Domain.Registration
     using System;
     using System.IO;
     using System.Runtime.Serialization;
+    using System.Xml;
 
     /// <summary>
     /// Регистрационная запись текущего пользователя на этом компьютере: номер ПК, дата первого
@@ -27,7 +28,13 @@ namespace Tornevel.Domain.Registration
         public string Key { get; internal set; }
 
         /// <summary>
-        /// Запись, прочитанная заново; если ее нет - пустая запись в состоянии NotLoad
+        /// Файл записи есть, но прочитать его не удалось
+        /// </summary>
+        private bool unreadable;
+
+        /// <summary>
+        /// Запись, прочитанная заново; если ее нет - пустая запись в состоянии NotLoad,
+        /// если она не читается - запись в состоянии SignVerifyError
         /// </summary>
         public static RegistrationInfo Instance
         {
@@ -38,9 +45,16 @@ namespace Tornevel.Domain.Registration
                     return new RegistrationInfo();
                 }
 
-                using (var stream = File.OpenRead(FilePath))
+                try
                 {
-                    return (RegistrationInfo)new DataContractSerializer(typeof(RegistrationInfo)).ReadObject(stream);
+                    using (var stream = File.OpenRead(FilePath))
+                    {
+                        return (RegistrationInfo)new DataContractSerializer(typeof(RegistrationInfo)).ReadObject(stream);
+                    }
+                }
+                catch (Exception ex) when (ex is XmlException || ex is SerializationException)
+                {
+                    return new RegistrationInfo { unreadable = true };
                 }
             }
         }
@@ -49,6 +63,11 @@ namespace Tornevel.Domain.Registration
         {
             get
             {
+                if (this.unreadable)
+                {
+                    return RegistrationInfoStatus.SignVerifyError;
+                }
+
                 if (this.PcNumber == null)
                 {
                     return RegistrationInfoStatus.NotLoad;

@@ -412,7 +412,9 @@ namespace Tornevel.MassCalculator.Controllers
             Facility facility = ApplicationViewModel.FacilityViewModel.Facility;
 
             // The facility builds the centralized installation from the modular one, then swaps it
-            // into both the model and the view-model tree at the same place.
+            // into both the model and the view-model tree at the same place. Edits still held by
+            // the view models are pulled first, as the new view models are built from the model.
+            oldInstallationViewModel.Pull();
             CentralizedInstallation newInstallation = facility.ConvertInstallation(oldInstallation);
 
             facility.ReplaceInstallation(oldInstallationViewModel.Installation, newInstallation);
@@ -458,6 +460,9 @@ namespace Tornevel.MassCalculator.Controllers
             // The old location has to be found before ExtractRoom reassigns the room's
             // installation.
             this.DeleteRoomViewModelFromPreviousLocation(roomViewModel);
+            // The new view model is built from the model, so edits still in the view model are
+            // pulled first.
+            roomViewModel.Pull();
             var newInstallation = this.ApplicationViewModel.FacilityViewModel.Facility.ExtractRoom(roomViewModel.Room);
             ModularInstallationViewModel newInstallationViewModel = new ModularInstallationViewModel(newInstallation);
             this.ApplicationViewModel.FacilityViewModel.AddInstallation(newInstallationViewModel);
@@ -498,6 +503,11 @@ namespace Tornevel.MassCalculator.Controllers
             {
                 // Other IO errors leave the current view model untouched, although conditions were
                 // already cleared above.
+                Signaller.Error(ex).Show(mainWindow);
+            }
+            catch (System.Runtime.Serialization.SerializationException ex)
+            {
+                // A file that is not a facility file is reported the same way.
                 Signaller.Error(ex).Show(mainWindow);
             }
         }

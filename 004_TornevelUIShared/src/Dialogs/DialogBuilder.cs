@@ -90,7 +90,13 @@ namespace Tornevel.UI.Shared.Dialogs
             header.Children.Add(texts);
 
             var ok = new Button { Content = "OK", IsDefault = true, Width = 80, Margin = new Thickness(5) };
-            ok.Click += (sender, e) => window.DialogResult = true;
+            // Enter presses OK while a text box still has the focus; taking the focus first makes
+            // the box write its value.
+            ok.Click += (sender, e) =>
+            {
+                ok.Focus();
+                window.DialogResult = true;
+            };
             var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right };
             buttons.Children.Add(ok);
             buttons.Children.Add(new Button { Content = "Отмена", IsCancel = true, Width = 80, Margin = new Thickness(5) });

@@ -505,9 +505,10 @@ namespace Tornevel.MassCalculator.Controllers
                 // already cleared above.
                 Signaller.Error(ex).Show(mainWindow);
             }
-            catch (System.Runtime.Serialization.SerializationException ex)
+            catch (Exception ex) when (ex is System.Runtime.Serialization.SerializationException || ex is System.Xml.XmlException)
             {
-                // A file that is not a facility file is reported the same way.
+                // A file that is not a facility file (an empty or binary one gives XmlException)
+                // is reported the same way.
                 Signaller.Error(ex).Show(mainWindow);
             }
         }

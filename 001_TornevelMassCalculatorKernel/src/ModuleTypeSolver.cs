@@ -70,7 +70,7 @@ namespace Tornevel.MassCalculator.Kernel
                 double normalizedModulesCount = Normalize(maxModulesCount, items[i].ModulesCount);
                 double maxLoadCoefficient = items.Max((item) => item.LoadCoefficient);
                 double normalizedLoadCoefficient = Normalize(maxLoadCoefficient, items[i].LoadCoefficient);
-                double weightedMassValue = normalizedModulesCount - normalizedLoadCoefficient / 4;
+                double weightedMassValue = normalizedModulesCount + normalizedLoadCoefficient / 4;
 
                 if (weightedMassValue > maxWeightedMassValue)
                 {

@@ -12,12 +12,12 @@ namespace Tornevel.Tests
         /// Freon 125: P0 = 5.208, C = 9.8 % (C/(100-C) = 0.10865), K1 = 1.05, one kilogram left in
         /// each module, fill ratio 0.9. Modular room at 20 °C (P1 = P0): zone 5x4x3 with 0.1 m2
         /// opening, K2 = 0.4 * 0.1/60 * 10 s * sqrt(3) = 0.011547, 34.342 kg; zone 4x3x3 sealed,
-        /// 20.370 kg; 54.71 kg. The solver picks 80 L (one module, load 0.7375). Pipe waste
-        /// 0.08 m3 * 5.208*0.6/0.1/2 = 1.24992 kg, so 1.05 * (54.71 + 1.24992 + 1) = 59.808 kg,
-        /// rounded up to 60 kg in one module.
+        /// 20.370 kg; 54.71 kg. The solver picks 100 L (one module, as 80 L, at the lower load).
+        /// Pipe waste 0.1 m3 * 5.208*0.6/0.1/2 = 1.5624 kg, so 1.05 * (54.71 + 1.5624 + 1) =
+        /// 60.136 kg, rounded up to 61 kg in one module.
         /// Centralized rooms (15 s): 10x5x3 at 20 °C, 84.88 kg; 4x4x3 at 10 °C (P1 = P0*293/283)
-        /// with 0.01 m3 of pipe, 28.12 kg. The solver picks 60 L for the larger room: two modules
-        /// of 47 kg there, one of 32 kg in the other; the installation takes 2 x 47 = 94 kg.
+        /// with 0.01 m3 of pipe, 28.12 kg. The solver picks 100 L for the larger room: two modules
+        /// of 48 kg there, one of 33 kg in the other; the installation takes 2 x 48 = 96 kg.
         /// </summary>
         [Fact]
         public void CalculatesModularAndCentralizedInstallations()
@@ -30,26 +30,26 @@ namespace Tornevel.Tests
             Assert.Equal(3, result.RoomResults.Count);
 
             InstallationMassCalculationResult modular = result.InstallationResults.ElementAt(0);
-            Assert.Equal("МГП-80", modular.Installation.ModuleType.TypeName);
+            Assert.Equal("МГП-100", modular.Installation.ModuleType.TypeName);
             Assert.Equal(54.71, modular.MassParameters.EssentialMassKilos);
-            Assert.Equal(59.808, modular.MassParameters.CalculatedMassKilos, 3);
-            Assert.Equal(1.24992, modular.MassParameters.TotalPipeWasteMassKilos, 5);
+            Assert.Equal(60.136, modular.MassParameters.CalculatedMassKilos, 3);
+            Assert.Equal(1.5624, modular.MassParameters.TotalPipeWasteMassKilos, 5);
             Assert.Equal(1, modular.MassParameters.ModulesCount);
-            Assert.Equal(60, modular.MassParameters.TotalMassKilos);
-            Assert.Equal(0.75, modular.MassParameters.CalculatedModuleLoadCoefficient);
+            Assert.Equal(61, modular.MassParameters.TotalMassKilos);
+            Assert.Equal(0.61, modular.MassParameters.CalculatedModuleLoadCoefficient);
 
             InstallationMassCalculationResult centralized = result.InstallationResults.ElementAt(1);
-            Assert.Equal("МГП-60", centralized.Installation.ModuleType.TypeName);
+            Assert.Equal("МГП-100", centralized.Installation.ModuleType.TypeName);
             RoomMassCalculationResult warm = centralized.RoomResults.ElementAt(0);
             RoomMassCalculationResult cold = centralized.RoomResults.ElementAt(1);
             Assert.Equal(84.88, warm.MassParameters.EssentialMassKilos);
             Assert.Equal(2, warm.MassParameters.ModulesCount);
-            Assert.Equal(47, warm.MassParameters.RoundedModuleLoadKilos);
+            Assert.Equal(48, warm.MassParameters.RoundedModuleLoadKilos);
             Assert.Equal(28.12, cold.MassParameters.EssentialMassKilos);
             Assert.Equal(5.208 * 293 / 283, cold.P1, 10);
             Assert.Equal(1, cold.MassParameters.ModulesCount);
-            Assert.Equal(32, cold.MassParameters.RoundedModuleLoadKilos);
-            Assert.Equal(94, centralized.MassParameters.TotalMassKilos);
+            Assert.Equal(33, cold.MassParameters.RoundedModuleLoadKilos);
+            Assert.Equal(96, centralized.MassParameters.TotalMassKilos);
             Assert.Equal(0.9, centralized.MassParameters.NominalModuleLoadCoefficient);
         }
     }

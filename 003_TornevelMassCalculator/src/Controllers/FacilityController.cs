@@ -571,14 +571,14 @@ namespace Tornevel.MassCalculator.Controllers
             {
                 // Changes are pulled into the model only when the dialog is confirmed with OK.
                 viewModel.Pull();
-            }
 
-            // All per-room user-defined coefficients are reset after every facility dialog, even a
-            // cancelled one. The keys are copied with ToList so the dictionary can be changed
-            // while iterating.
-            foreach (var key in FacilityConditions.UserDefinedCoefficientByRoom.Keys.ToList())
-            {
-                FacilityConditions.UserDefinedCoefficientByRoom[key] = null;
+                // All per-room user-defined coefficients are reset after a confirmed facility
+                // dialog. The keys are copied with ToList so the dictionary can be changed while
+                // iterating.
+                foreach (var key in FacilityConditions.UserDefinedCoefficientByRoom.Keys.ToList())
+                {
+                    FacilityConditions.UserDefinedCoefficientByRoom[key] = null;
+                }
             }
         }
 

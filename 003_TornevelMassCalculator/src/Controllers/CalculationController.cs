@@ -33,7 +33,7 @@ namespace Tornevel.MassCalculator.Controllers
 
         /// <summary>
         /// Only mainWindow and dataGrid are null-checked; dataGridReserve is stored as given and is
-        /// dereferenced at the end of Calculate.
+        /// dereferenced at the end of Calculate and in ClearResults.
         /// </summary>
         private readonly DataGrid dataGrid;
         private readonly DataGrid dataGridReserve;
@@ -87,6 +87,7 @@ namespace Tornevel.MassCalculator.Controllers
             this.ApplicationViewModel.IsOk = true;
             this.gridRows.Clear();
             this.gridReserveRows.Clear();
+            this.dataGridReserve.ItemsSource = null;
         }
 
         public void Calculate()
@@ -169,7 +170,7 @@ namespace Tornevel.MassCalculator.Controllers
 
             this.dataGrid.ItemsSource = this.gridRows;
             // The reserve grid gets a sorted LINQ view, not the collection itself, so rows added
-            // later only appear after the next Calculate.
+            // later only appear after the next Calculate; ClearResults unbinds it.
             this.dataGridReserve.ItemsSource = this.gridReserveRows.OrderBy(x => x.ModuleType.Volume).ThenBy(x => x.CalculatedLoad);
         }
 

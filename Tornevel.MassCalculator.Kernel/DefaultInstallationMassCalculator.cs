@@ -155,7 +155,7 @@ namespace Tornevel.MassCalculator.Kernel
                     installation.Facility.Conditions.GasRemains);
                 solver.Solve();
 
-                installation.ModuleType = solver.RecomendedModuleType;
+                installation.ModuleType = solver.RecommendedModuleType;
             }
         }
     }

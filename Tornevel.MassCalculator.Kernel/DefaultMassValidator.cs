@@ -68,7 +68,7 @@ namespace Tornevel.MassCalculator.Kernel
             return CheckupResult.Failure(
                 $"Заданная нормативная концентрация {zone.FireFightingConcentration:F2} " +
                     $"в зоне '{zone.Name}' помещения '{zone.Room.Name}'{Environment.NewLine}" +
-                    $"не содержится в справочнике концентраций для " +
+                    "не содержится в справочнике концентраций для " +
                     $"ГОТВ {fireFightingAgent.GetDescription()}.",
                 "Выберите значение из справочника.");
         }
@@ -83,8 +83,8 @@ namespace Tornevel.MassCalculator.Kernel
             if (facility.Installations.Count < 1)
             {
                 results.Add(CheckupResult.Failure(
-                    $"В объекте не задана ни одна установка. Расчет массы невозможен.",
-                    $"Создайте установку."));
+                    "В объекте не задана ни одна установка. Расчет массы невозможен.",
+                    "Создайте установку."));
 
                 return results;
             }
@@ -97,15 +97,15 @@ namespace Tornevel.MassCalculator.Kernel
                 // every problem found.
                 if (installation.Rooms.Count < 1)
                     results.Add(CheckupResult.Failure(
-                        $"В одной из установок не создано ни одного помещения.",
-                        $"Добавьте помещение в установку."));
+                        "В одной из установок не создано ни одного помещения.",
+                        "Добавьте помещение в установку."));
 
                 foreach (Room room in installation.Rooms)
                 {
                     if (room.Zones.Count < 1)
                         results.Add(CheckupResult.Failure(
                             $"В помещении '{room.Name}' не создано ни одной зоны.",
-                            $"Создайте зону в помещении."));
+                            "Создайте зону в помещении."));
 
                     foreach (Zone zone in room.Zones)
                     {
@@ -120,7 +120,7 @@ namespace Tornevel.MassCalculator.Kernel
                         if (!result.IsValid)
                             results.Add(CheckupResult.Failure(
                                 $"Для зоны '{zone.Name}' в помещении '{room.Name}' не задан объем.",
-                                $"Задайте объем зоны."));
+                                "Задайте объем зоны."));
                     }
                 }
             }

@@ -13,7 +13,7 @@ namespace Tornevel.MassCalculator.Kernel
         private double pipeWasteMassKilos;
         private double k1;
         private double gasRemains;
-        private ModuleTypeSoverItem[] items;
+        private ModuleTypeSolverItem[] items;
         private ModuleType moduleType;
 
         public ModuleTypeSolver(
@@ -27,7 +27,7 @@ namespace Tornevel.MassCalculator.Kernel
             this.gasRemains = gasRemains;
         }
 
-        public ModuleType RecomendedModuleType { get { return moduleType; } }
+        public ModuleType RecommendedModuleType { get { return moduleType; } }
 
         /// <summary>
         /// Scores each compatible module type and keeps the highest, favouring fewer modules and,
@@ -41,17 +41,17 @@ namespace Tornevel.MassCalculator.Kernel
             // Module types with volume above 100 are never offered.
             availableModuleTypes = ExcludeLargeVolume(availableModuleTypes);
 
-            items = new ModuleTypeSoverItem[availableModuleTypes.Count()];
+            items = new ModuleTypeSolverItem[availableModuleTypes.Count()];
 
             for (int i = 0; i < availableModuleTypes.Count(); i++)
             {
-                items[i] = new ModuleTypeSoverItem();
+                items[i] = new ModuleTypeSolverItem();
                 items[i].ModuleType = availableModuleTypes[i];
                 items[i].NominalLoadCoefficient
                     = ReferenceEnvironment.Instance.ReferenceDirectory.FillRatioReference.GetFillRatio(
                         agent, items[i].ModuleType);
-                var q = Math.Floor(items[i].ModuleType.Volume * items[i].NominalLoadCoefficient);
-                items[i].CalculatedMass = CalculateMass(items[i], (double)q);
+                items[i].CalculatedMass = CalculateMass(
+                    items[i], Math.Floor(items[i].ModuleType.Volume * items[i].NominalLoadCoefficient));
                 items[i].ModulesCount = CalculateModulesCount(
                     items[i].CalculatedMass, items[i].ModuleType.Volume, items[i].NominalLoadCoefficient);
                 items[i].LoadCoefficient = CalculateLoadCoefficient(
@@ -92,7 +92,7 @@ namespace Tornevel.MassCalculator.Kernel
             return availableModuleTypes.Where(mt => mt.Volume <= 100).ToArray();
         }
 
-        private double CalculateMass(ModuleTypeSoverItem item, double nominalLoad)
+        private double CalculateMass(ModuleTypeSolverItem item, double nominalLoad)
         {
             var mc = CalculateModulesCount(essentialMassKilos, item.ModuleType.Volume, item.NominalLoadCoefficient);
 
@@ -125,7 +125,7 @@ namespace Tornevel.MassCalculator.Kernel
         }
     }
 
-    public class ModuleTypeSoverItem
+    public class ModuleTypeSolverItem
     {
         public ModuleType ModuleType { get; set; }
         public double NominalLoadCoefficient { get; set; }

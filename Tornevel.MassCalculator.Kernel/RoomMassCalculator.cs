@@ -87,7 +87,7 @@ namespace Tornevel.MassCalculator.Kernel
                 facilityConditions.K1 * (massParameters.EssentialMassKilos + pipeWasteMassKilos +
                     facilityConditions.GasRemains * massParameters.ModulesCount);
             massParameters.CalculatedModuleLoadKilos
-                = massParameters.CalculatedMassKilos / (double)massParameters.ModulesCount;
+                = massParameters.CalculatedMassKilos / massParameters.ModulesCount;
             double maxModuleLoadKilos
                 = massParameters.NominalModuleLoadCoefficient * moduleType.Volume;
             // Per-module load is rounded up to whole kilograms but never above the nominal fill
@@ -121,7 +121,7 @@ namespace Tornevel.MassCalculator.Kernel
 
         private static int CalculateModulesCount(double mass, int moduleVolume, double fillRatio)
         {
-            return Convert.ToInt32(Math.Ceiling(mass / ((double)moduleVolume * fillRatio)));
+            return Convert.ToInt32(Math.Ceiling(mass / (moduleVolume * fillRatio)));
         }
 
         private static double CelsiusToKelvin(double celsius)

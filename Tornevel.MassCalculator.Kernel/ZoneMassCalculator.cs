@@ -26,7 +26,7 @@ namespace Tornevel.MassCalculator.Kernel
             // Opening area per unit of volume; a zero volume divides by zero.
             var leakinessParameter = zone.EmbrasureArea / zone.Volume.Value;
             var allowableDispenseTime = zone.Room.Installation.AllowedDispenseTimeSeconds;
-            result.K2 = zone.P * leakinessParameter * allowableDispenseTime * Math.Sqrt(d: zone.Volume.Height);
+            result.K2 = zone.P * leakinessParameter * allowableDispenseTime * Math.Sqrt(zone.Volume.Height);
             result.LeakinessParameter = leakinessParameter;
 
             // Mass grows with the leakage term as (1 + K2), so a sealed zone with zero openings

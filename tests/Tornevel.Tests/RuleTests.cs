@@ -36,7 +36,7 @@ namespace Tornevel.Tests
 
             var solver = new ModuleTypeSolver(agent, 500, 0, 1.05, 1);
             solver.Solve();
-            Assert.Equal(100, solver.RecomendedModuleType.Volume);
+            Assert.Equal(100, solver.RecommendedModuleType.Volume);
         }
 
         [Fact]

@@ -28,14 +28,14 @@ namespace Tornevel.Domain.References
         /// <returns>Коэффициент заполнения</returns>
         public double GetFillRatio(FireFightingAgent agent, ModuleType moduleType)
         {
-            var fillRatioReference = this.Items.FirstOrDefault(i => i.Key.IsSuitable(agent, moduleType));
-            if (fillRatioReference == null)
+            var fillRatioItem = this.Items.FirstOrDefault(i => i.Key.IsSuitable(agent, moduleType));
+            if (fillRatioItem == null)
             {
                 throw new ArgumentException(
                     string.Format("Не удалось найти коэффициент заполнения для ГОТВ {0} и типа модуля {1}", agent.GetDescription(), moduleType));
             }
 
-            return fillRatioReference.Value;
+            return fillRatioItem.Value;
         }
 
         /// <summary>

@@ -89,8 +89,7 @@ namespace Tornevel.Domain.Model.Input
 
         public object Clone()
         {
-            var clone = new Room(this.Installation, this.Name) { Zones = Replicator.CloneList(this.Zones) };
-            return clone;
+            return new Room(this.Installation, this.Name) { Zones = Replicator.CloneList(this.Zones) };
         }
 
         /// <summary>

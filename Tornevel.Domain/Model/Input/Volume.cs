@@ -27,9 +27,9 @@ namespace Tornevel.Domain.Model.Input
         {
             this.EnsureNonNegative(volume, "Значение объема не может быть отрицательным");
 
-            var formattedGrainVolume = Math.Pow(volume, 1.0 / 3.0);
+            var edge = Math.Pow(volume, 1.0 / 3.0);
 
-            this.FromThreeMeasures(formattedGrainVolume, formattedGrainVolume, formattedGrainVolume);
+            this.FromThreeMeasures(edge, edge, edge);
         }
 
         /// <summary>
@@ -42,9 +42,9 @@ namespace Tornevel.Domain.Model.Input
             this.EnsureNonNegative(area, "Значение площади не может быть отрицательным");
             this.EnsureNonNegative(height, NegativeHeightMessage);
 
-            var sqrtVolume = Math.Sqrt(area);
-            this.Width = sqrtVolume;
-            this.Depth = sqrtVolume;
+            var side = Math.Sqrt(area);
+            this.Width = side;
+            this.Depth = side;
             this.Height = height;
         }
 

@@ -48,7 +48,7 @@ namespace Tornevel.MassCalculator
             if (e.Args != null && e.Args.Count() > 0)
             {
                 // Only the first command-line argument is kept.
-                Properties["ArbitraryArgName"] = e.Args[0];
+                Properties["StartupFilePath"] = e.Args[0];
             }
         }
 

@@ -47,11 +47,11 @@ namespace Tornevel.MassCalculator.Controllers
         /// </summary>
         private FacilityMassCalculationResult lastResult;
 
-        public CalculationController(Window mainMindow, DataGrid dataGrid, DataGrid dataGridReserve)
+        public CalculationController(Window mainWindow, DataGrid dataGrid, DataGrid dataGridReserve)
         {
-            Condition.Requires(mainMindow, "mainMindow").IsNotNull();
+            Condition.Requires(mainWindow, "mainWindow").IsNotNull();
             Condition.Requires(dataGrid, "dataGrid").IsNotNull();
-            this.mainWindow = mainMindow;
+            this.mainWindow = mainWindow;
             this.dataGrid = dataGrid;
             this.dataGridReserve = dataGridReserve;
             this.gridRows = new ObservableCollection<GridRowViewModel>();

@@ -7,6 +7,6 @@ namespace Tornevel.MassCalculator.Messages
         /// <summary>
         /// The payload is always null; only the message type carries meaning.
         /// </summary>
-        public ModelChangedMessage() : base((object)null) { }
+        public ModelChangedMessage() : base(null) { }
     }
 }

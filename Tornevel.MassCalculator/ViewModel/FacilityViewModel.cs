@@ -97,10 +97,10 @@ namespace Tornevel.MassCalculator.ViewModel
 
 				foreach (
 					var zone in
-						from xviewModel in this.Installations
-						from yviewModel in xviewModel.Rooms
-						from zviewModel in yviewModel.Zones
-						select zviewModel)
+						from installationViewModel in this.Installations
+						from roomViewModel in installationViewModel.Rooms
+						from zoneViewModel in roomViewModel.Zones
+						select zoneViewModel)
 				{
 					zone.FireFightingConcentration = concentration;
 				}

@@ -60,7 +60,7 @@ namespace Tornevel.MassCalculator.ViewModel
 					{
 						// Only a change of Current goes back to the per-room store. Any property
 						// change is still reported as MaximumLoadCoefficient.
-						if (e.PropertyName == "Current")
+						if (e.PropertyName == RestrictedDouble.CurrentPropertyName)
 						{
 							if (this.installation != null && this.room != null)
 							{

@@ -136,9 +136,9 @@ namespace Tornevel.MassCalculator.Windows
            
             // A file path passed at launch is stored in application properties under this key and
             // opened once the window is loaded.
-            if (System.Windows.Application.Current.Properties["ArbitraryArgName"] != null)
+            if (Application.Current.Properties["StartupFilePath"] != null)
             {
-               string filepath = Application.Current.Properties["ArbitraryArgName"].ToString();
+               string filepath = Application.Current.Properties["StartupFilePath"].ToString();
                OpenFile(filepath);
             }
             
@@ -382,13 +382,12 @@ namespace Tornevel.MassCalculator.Windows
                     // Reordering only works within the first (and only) facility's installation
                     // list. The target's index is taken before removal, so dropping on a lower
                     // item lands the dragged one just above the target's new slot.
-                    int newInst = applicationViewModel.TreeCollection[0].Installations.IndexOf(dropTarget as InstallationViewModel);
-                    applicationViewModel.TreeCollection[0].Installations.Remove((InstallationViewModel)draggedItem);
-                    applicationViewModel.TreeCollection[0].Installations.Insert(newInst, (InstallationViewModel)draggedItem);
+                    int newIndex = applicationViewModel.TreeCollection[0].Installations.IndexOf(dropTarget as InstallationViewModel);
+                    applicationViewModel.TreeCollection[0].Installations.Remove(draggedItem);
+                    applicationViewModel.TreeCollection[0].Installations.Insert(newIndex, draggedItem);
                     // The controller is told the new index so the model order matches the view.
-                    facilityController.ReplaceInstallationPosition(draggedItem, newInst);
-                    var t = GetTreeViewItem(treeView, draggedItem);
-                    t.IsExpanded = true;
+                    facilityController.ReplaceInstallationPosition(draggedItem, newIndex);
+                    GetTreeViewItem(treeView, draggedItem).IsExpanded = true;
 
                     // Only a reorder marks the project modified here; room moves rely on the
                     // controller.
